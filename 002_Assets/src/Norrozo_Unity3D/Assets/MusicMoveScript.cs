@@ -4,6 +4,9 @@ using UnityEngine;
 [Serializable]
 public partial class MusicMoveScript : MonoBehaviour
 {
+    public float amount;
+    private float origsize;
+
     public MusicMoveScript(    ) : base(    ) {}
 
     public virtual void Start() => origsize = Camera.main.orthographicSize;
