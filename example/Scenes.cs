@@ -10,8 +10,8 @@ public static class Scenes
     {
         PlayerLoop.levels.Clear();
         PlayerLoop.levels.Add(("Title", Title));
-        PlayerLoop.levels.Add(("Tutorial", () => { }));
-        PlayerLoop.levels.Add(("Level1", () => { }));
+        PlayerLoop.levels.Add(("Tutorial", () => Level(3, 4)));
+        PlayerLoop.levels.Add(("Level1", () => Level(5, 10)));
         PlayerLoop.levels.Add(("Norrozo", () => { }));
     }
 
@@ -26,6 +26,87 @@ public static class Scenes
         Label("LevelName", "", false);
         Show(Make("left", -8), Art("left"), false);
         Show(Make("right", 8), Art("right"), false);
+    }
+
+    // The hiding spots stand 12 apart: first the family's home where the player starts, the last the goal,
+    // with the citizens spread between them.
+    static void Level(int spots, int citizens)
+    {
+        GameObject cameraObject = Make("Main Camera", 5.2f);
+        cameraObject.transform.position.z = -50;
+        cameraObject.AddComponent<Camera>();
+        cameraObject.AddComponent<CameraScript>();
+        GameObject background = Make("background", 5.2f);
+        Show(background, Art("background"), true);
+        background.AddComponent<FolowCameraScript>();
+
+        GameObject player = Make("Player", 0);
+        PlayerMoveScript move = player.AddComponent<PlayerMoveScript>();
+        move.dash = Art("dash");
+        move.hide = Art("hide");
+        move.s_rank = Art("s_rank");
+        move.a_rank = Art("a_rank");
+        move.b_rank = Art("b_rank");
+        move.c_rank = Art("c_rank");
+        move.max_scares = citizens;
+        Show(player, move.hide, true);
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<Collider2D>();
+        Sound(player);
+
+        for (int i = 0; i < spots; i++)
+        {
+            GameObject spot = Make(i == 0 ? "home" : i == spots - 1 ? "goal" : "spot", i * 12, "hide_object");
+            ObjectScript hiding = spot.AddComponent<ObjectScript>();
+            hiding.orig = Art("orig");
+            hiding.hide = Art("hide");
+            hiding.error = Art("error");
+            hiding.isFamily = i == 0 ? 1 : 0;
+            hiding.isGoal = i == spots - 1 ? 1 : 0;
+            Show(spot, hiding.orig, true);
+            spot.AddComponent<Collider2D>();
+            Sound(spot);
+            if (i == 0)
+            {
+                FamilyScript family = spot.AddComponent<FamilyScript>();
+                family.orig = hiding.orig;
+                family.blink1 = Art("blink1");
+                family.blink2 = Art("blink2");
+            }
+
+            GameObject key = Make("key", i * 12, "key");
+            key.transform.parent = spot.transform;
+            Show(key, null, true);
+            KeyScript keyScript = key.AddComponent<KeyScript>();
+            keyScript.w = Art("w");
+            keyScript.e = Art("e");
+            keyScript.o = Art("o");
+            keyScript.p = Art("p");
+        }
+
+        for (int i = 0; i < citizens; i++)
+        {
+            GameObject citizen = Make("citizen", (i + 0.5f) * 12 * (spots - 1) / citizens, "citizen");
+            CitizenScript life = citizen.AddComponent<CitizenScript>();
+            life.norm1 = Art("norm1");
+            life.norm2 = Art("norm2");
+            life.scare1 = Art("scare1");
+            life.scare2 = Art("scare2");
+            Show(citizen, life.norm2, true);
+        }
+
+        GameObject scare = Make("scare_screen", 0);
+        Show(scare, Art("scare_screen"), false);
+        Sound(scare);
+        scare.AddComponent<ScareScript>();
+        Label("Timer", "00:00:000", true).fontSize = 40;
+        Label("Restart_Text", "SPACE: PLAY AGAIN    ESCAPE: TITLE", false);
+        Label("rank_label_1", "SPEED", false);
+        Label("rank_label_2", "SCARES", false);
+        Show(Make("game_over", 0), Art("game_over"), false);
+        Show(Make("Speed_Rank", 0), null, false);
+        Show(Make("Scare_Rank", 0), null, false);
+        Make("bg_bar", 0).AddComponent<RectTransform>().sizeDelta = new Vector2(2500, 0);
     }
 
     static Sprite Art(string name) => new Sprite { name = name };
@@ -43,6 +124,11 @@ public static class Scenes
         renderer.sprite = sprite;
         renderer.enabled = enabled;
         return renderer;
+    }
+
+    static void Sound(GameObject playing)
+    {
+        playing.AddComponent<AudioSource>().clip = new AudioClip { samples = new float[22050], frequency = 44100 };
     }
 
     static Text Label(string name, string text, bool enabled)

@@ -14,6 +14,7 @@ namespace UnityEngine
         public static float time;
         internal static int pending = -1;
         private static readonly HashSet<Component> started = new HashSet<Component>();
+        private static readonly HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
         public static void Frame(params KeyCode[] keys)
         {
@@ -21,6 +22,7 @@ namespace UnityEngine
             {
                 objects.Clear();
                 started.Clear();
+                touching.Clear();
                 Application.loadedLevel = pending;
                 pending = -1;
                 time = 0;
@@ -38,6 +40,31 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in Components<MonoBehaviour>())
             {
                 Send(behaviour, "Update");
+            }
+
+            foreach (Rigidbody2D body in Components<Rigidbody2D>())
+            {
+                body.transform.position.x += body.velocity.x * Time.deltaTime;
+                body.transform.position.y += body.velocity.y * Time.deltaTime;
+            }
+            List<Collider2D> colliders = Components<Collider2D>();
+            for (int i = 0; i < colliders.Count; i++)
+            {
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    Collider2D a = colliders[i], b = colliders[j];
+                    bool overlap = (a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null) && a.Overlaps(b);
+                    if (overlap != touching.Contains((a, b)))
+                    {
+                        string message = overlap ? "OnTriggerEnter2D" : "OnTriggerExit2D";
+                        if (!touching.Add((a, b)))
+                        {
+                            touching.Remove((a, b));
+                        }
+                        a.gameObject.components.ForEach(component => Send(component, message, b));
+                        b.gameObject.components.ForEach(component => Send(component, message, a));
+                    }
+                }
             }
 
             foreach (AudioSource source in Components<AudioSource>())

@@ -116,11 +116,11 @@ public class PlayerMoveScript : MonoBehaviour {
             {
                 GameObject.Find("Scare_Rank").GetComponent<SpriteRenderer>().sprite = s_rank;
             }
-            if ((max_scares - total_scare) > 0 && (max_scares - total_scare) < max_scares / 4)
+            if ((max_scares - total_scare) > 0 && (max_scares - total_scare) <= max_scares / 4)
             {
                 GameObject.Find("Scare_Rank").GetComponent<SpriteRenderer>().sprite = a_rank;
             }
-            if ((max_scares - total_scare) > max_scares / 4 && (max_scares - total_scare) < max_scares / 2)
+            if ((max_scares - total_scare) > max_scares / 4 && (max_scares - total_scare) <= max_scares / 2)
             {
                 GameObject.Find("Scare_Rank").GetComponent<SpriteRenderer>().sprite = b_rank;
             }
