@@ -1,6 +1,9 @@
 // The host's part: the scenes, built in code as Unity would load them from its scene files, registered in
 // build order. Art and sound effects are blank placeholders: a Sprite named after the field it fills, and
 // a silent clip of 0.5 s.
+using System;
+using System.IO;
+using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,7 +15,7 @@ public static class Scenes
         PlayerLoop.levels.Add(("Title", Title));
         PlayerLoop.levels.Add(("Tutorial", () => Level(3, 4)));
         PlayerLoop.levels.Add(("Level1", () => Level(5, 10)));
-        PlayerLoop.levels.Add(("Norrozo", () => { }));
+        PlayerLoop.levels.Add(("Norrozo", () => Norrozo(music)));
     }
 
     static void Title()
@@ -107,6 +110,42 @@ public static class Scenes
         Show(Make("Speed_Rank", 0), null, false);
         Show(Make("Scare_Rank", 0), null, false);
         Make("bg_bar", 0).AddComponent<RectTransform>().sizeDelta = new Vector2(2500, 0);
+    }
+
+    static void Norrozo(string music)
+    {
+        GameObject cameraObject = Make("Main Camera", 0, "MainCamera");
+        cameraObject.AddComponent<Camera>();
+        AudioSource source = cameraObject.AddComponent<AudioSource>();
+        source.clip = music == null ? null : Wav(music);
+        source.Play();
+        cameraObject.AddComponent<MusicMoveScript>().amount = 4;
+    }
+
+    // A 16-bit PCM WAV file's samples, of its first channel.
+    static AudioClip Wav(string path)
+    {
+        byte[] bytes = File.ReadAllBytes(path);
+        int channels = 1, frequency = 44100;
+        for (int at = 12; at + 8 <= bytes.Length; at += 8 + BitConverter.ToInt32(bytes, at + 4) + (bytes[at + 4] & 1))
+        {
+            string chunk = Encoding.ASCII.GetString(bytes, at, 4);
+            if (chunk == "fmt ")
+            {
+                channels = BitConverter.ToInt16(bytes, at + 10);
+                frequency = BitConverter.ToInt32(bytes, at + 12);
+            }
+            if (chunk == "data")
+            {
+                float[] samples = new float[Math.Min(BitConverter.ToInt32(bytes, at + 4), bytes.Length - at - 8) / 2 / channels];
+                for (int i = 0; i < samples.Length; i++)
+                {
+                    samples[i] = BitConverter.ToInt16(bytes, at + 8 + 2 * channels * i) / 32768f;
+                }
+                return new AudioClip { samples = samples, frequency = frequency };
+            }
+        }
+        throw new InvalidDataException($"{path} has no data chunk");
     }
 
     static Sprite Art(string name) => new Sprite { name = name };
