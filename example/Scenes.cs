@@ -137,7 +137,7 @@ public static class Scenes
             }
             if (chunk == "data")
             {
-                float[] samples = new float[Math.Min(BitConverter.ToInt32(bytes, at + 4), bytes.Length - at - 8) / 2 / channels];
+                float[] samples = new float[BitConverter.ToInt32(bytes, at + 4) / 2 / channels];
                 for (int i = 0; i < samples.Length; i++)
                 {
                     samples[i] = BitConverter.ToInt16(bytes, at + 8 + 2 * channels * i) / 32768f;

@@ -94,10 +94,11 @@ public class PlotTwistTests
             Assert.True(Find("Player").GetComponent<AudioSource>().isPlaying);
 
             PlayerLoop.Frame(then);
-            PlayerLoop.Frame();
+            PlayerLoop.Frame(KeyCode.W);
             Assert.Equal(then == KeyCode.Space ? 1 : 0, Application.loadedLevel);
         }
         Assert.False(Renderer("game_over").enabled);
+        Assert.Equal(1, Find("Player").GetComponent<PlayerMoveScript>().start);
     }
 
     [Fact]

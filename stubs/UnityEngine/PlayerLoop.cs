@@ -37,11 +37,8 @@ namespace UnityEngine
                     Send(behaviour, "Start");
                 }
             }
-            foreach (MonoBehaviour behaviour in Components<MonoBehaviour>())
-            {
-                Send(behaviour, "Update");
-            }
 
+            // As in Unity, the physics step and its trigger messages come before Update.
             foreach (Rigidbody2D body in Components<Rigidbody2D>())
             {
                 body.transform.position.x += body.velocity.x * Time.deltaTime;
@@ -57,7 +54,11 @@ namespace UnityEngine
                     if (overlap != touching.Contains((a, b)))
                     {
                         string message = overlap ? "OnTriggerEnter2D" : "OnTriggerExit2D";
-                        if (!touching.Add((a, b)))
+                        if (overlap)
+                        {
+                            touching.Add((a, b));
+                        }
+                        else
                         {
                             touching.Remove((a, b));
                         }
@@ -67,6 +68,10 @@ namespace UnityEngine
                 }
             }
 
+            foreach (MonoBehaviour behaviour in Components<MonoBehaviour>())
+            {
+                Send(behaviour, "Update");
+            }
             foreach (AudioSource source in Components<AudioSource>())
             {
                 source.Advance();
