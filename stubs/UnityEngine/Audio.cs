@@ -52,13 +52,14 @@ namespace UnityEngine
                 for (int i = 0; source.isPlaying && i < length; i++)
                 {
                     int at = source.timeSamples - length + i;
-                    heard[i] += at < 0 ? 0 : source.clip.samples[at] * (0.54 - 0.46 * Math.Cos(2 * Math.PI * i / (length - 1)));
+                    heard[i] += at < 0 ? 0 : source.clip.samples[at];
                 }
             }
 
             double[] cos = new double[length], sin = new double[length];
             for (int i = 0; i < length; i++)
             {
+                heard[i] *= 0.54 - 0.46 * Math.Cos(2 * Math.PI * i / (length - 1));
                 cos[i] = Math.Cos(2 * Math.PI * i / length);
                 sin[i] = Math.Sin(2 * Math.PI * i / length);
             }
