@@ -157,12 +157,11 @@ public static class Scenes
         return made;
     }
 
-    static SpriteRenderer Show(GameObject shown, Sprite sprite, bool enabled)
+    static void Show(GameObject shown, Sprite sprite, bool enabled)
     {
         SpriteRenderer renderer = shown.AddComponent<SpriteRenderer>();
         renderer.sprite = sprite;
         renderer.enabled = enabled;
-        return renderer;
     }
 
     static void Sound(GameObject playing)
