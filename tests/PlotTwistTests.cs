@@ -178,4 +178,14 @@ public class PlotTwistTests
         PlayerLoop.Frame();
         Assert.Equal(rank, Renderer("Scare_Rank").sprite.name);
     }
+
+    [Fact]
+    public void SpeedRankCountsTheWholeMinutesOfASlowRun()
+    {
+        Load("Level1");
+        Find("Player").GetComponent<PlayerMoveScript>().start = -2;
+        Find("Player").GetComponent<PlayerMoveScript>().timer = 61;
+        PlayerLoop.Frame();
+        Assert.Equal("c_rank", Renderer("Speed_Rank").sprite.name);
+    }
 }

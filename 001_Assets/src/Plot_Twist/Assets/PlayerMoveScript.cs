@@ -131,19 +131,19 @@ public class PlayerMoveScript : MonoBehaviour {
 
       
 
-            if ((timer % 60) <= St)
+            if (timer <= St)
             {
                 GameObject.Find("Speed_Rank").GetComponent<SpriteRenderer>().sprite = s_rank;
             }
-            if ((timer % 60) > St && (timer % 60) <= At)
+            if (timer > St && timer <= At)
             {
                 GameObject.Find("Speed_Rank").GetComponent<SpriteRenderer>().sprite = a_rank;
             }
-            if ((timer % 60) > At && (timer % 60) <= Bt)
+            if (timer > At && timer <= Bt)
             {
                 GameObject.Find("Speed_Rank").GetComponent<SpriteRenderer>().sprite = b_rank;
             }
-            if ((timer % 60) > Bt)
+            if (timer > Bt)
             {
                 GameObject.Find("Speed_Rank").GetComponent<SpriteRenderer>().sprite = c_rank;
             }
