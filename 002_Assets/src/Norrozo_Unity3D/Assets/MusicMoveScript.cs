@@ -7,8 +7,6 @@ public partial class MusicMoveScript : MonoBehaviour
     public float amount;
     private float origsize;
 
-    public MusicMoveScript(    ) : base(    ) {}
-
     public virtual void Start() => origsize = Camera.main.orthographicSize;
 
     public virtual void Update()
