@@ -90,12 +90,12 @@ public static class Scenes
         for (int i = 0; i < citizens; i++)
         {
             GameObject citizen = Make("citizen", (i + 0.5f) * 12 * (spots - 1) / citizens, "citizen");
-            CitizenScript life = citizen.AddComponent<CitizenScript>();
-            life.norm1 = Art("norm1");
-            life.norm2 = Art("norm2");
-            life.scare1 = Art("scare1");
-            life.scare2 = Art("scare2");
-            Show(citizen, life.norm2, true);
+            CitizenScript citizenScript = citizen.AddComponent<CitizenScript>();
+            citizenScript.norm1 = Art("norm1");
+            citizenScript.norm2 = Art("norm2");
+            citizenScript.scare1 = Art("scare1");
+            citizenScript.scare2 = Art("scare2");
+            Show(citizen, citizenScript.norm2, true);
         }
 
         GameObject scare = Make("scare_screen", 0);
